@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -74,7 +73,7 @@ public static class Program
         }
         catch (Exception exception)
         {
-            Debug.Log((exception as TargetInvocationException)?.InnerException ?? exception);
+            Debug.Log(exception);
         }
     }
 }

@@ -51,5 +51,6 @@ public static class Scene
 
     /// <summary>Calls a message method such as Start or Update by name, as the engine does.</summary>
     public static void Send(MonoBehaviour script, string message) =>
-        script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(script, null);
+        script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic)
+            .Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
 }
