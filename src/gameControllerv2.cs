@@ -156,15 +156,15 @@ public class gameControllerv2 : MonoBehaviour
 
         if(temp_val == 1)
         { 
+            // An ace counts 11 at first, or 1 while the hand holds an ace that still counts 11. The
+            // flag allows one later drop of 10 if the total goes over 21.
+            temp_val = (isOpponent ? opponentAce : playerAce) ? 1 : 11;
             if(!isOpponent)
             {
                 playerAce = true;
             }else{
                 opponentAce = true;
             }
-            // An ace counts 11 at first. The flag allows one later drop of 10 if the total goes
-            // over 21.
-            temp_val = 11;
         }
 
 
@@ -178,7 +178,11 @@ public class gameControllerv2 : MonoBehaviour
                 // the lookup throws, the card back is shown instead.
                 cardHands[0].uiCard[opponentCardCount].sprite = house[hit-1].uicard[house[hit-1].value-1];
             }catch{
-                cardHands[0].uiCard[opponentCardCount].sprite = card;
+                // A card past the hand's last slot still counts, but is not shown.
+                if(opponentCardCount < cardHands[0].uiCard.Length)
+                {
+                    cardHands[0].uiCard[opponentCardCount].sprite = card;
+                }
                  Debug.LogWarning(house[hit-1].value);
             }
     
@@ -187,7 +191,10 @@ public class gameControllerv2 : MonoBehaviour
             try{
                 cardHands[1].uiCard[playerCardCount].sprite = house[hit-1].uicard[house[hit-1].value-1];
             }catch{
-                cardHands[1].uiCard[playerCardCount].sprite = card;
+                if(playerCardCount < cardHands[1].uiCard.Length)
+                {
+                    cardHands[1].uiCard[playerCardCount].sprite = card;
+                }
                  Debug.LogWarning(house[hit-1].value);
             }
             playerCardCount++;
@@ -214,13 +221,13 @@ public class gameControllerv2 : MonoBehaviour
         {
             player += HitCard();
 
-            // For example, 15 plus an ace gives 26, which drops to 16. The flag is then cleared,
-            // so only the ace from this draw can be reduced.
+            // For example, 15 plus an ace gives 26, which drops to 16. The flag is cleared once the
+            // ace has been reduced, so an ace drawn earlier can still drop on a later draw.
             if(playerAce && player > 21)
             {
                 player -= 10;
+                playerAce = false;
             }
-            playerAce = false;
         }
 
         UpdateUI();   
@@ -231,6 +238,13 @@ public class gameControllerv2 : MonoBehaviour
         while(opponent < 16)
         {
             opponent += HitCard(true);
+
+            // An ace is reduced as soon as the total passes 21, so the opponent draws on from there.
+            if(opponentAce && opponent > 21)
+            {
+                opponent -= 10;
+                opponentAce = false;
+            }
         }
         UpdateUI();
     }

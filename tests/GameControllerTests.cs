@@ -45,6 +45,12 @@ public class GameControllerv2Tests
         Leave(game, 5);
         game.OpponentHit();
         Assert.Equal(20, game.opponent);
+
+        // A soft 15 passes 21, drops the ace and draws on, and the sixth card counts with no slot.
+        (game.opponent, game.opponentAce) = (15, true);
+        Leave(game, 8);
+        game.OpponentHit();
+        Assert.Equal((21, 6), (game.opponent, game.opponentCardCount));
     }
 
     [Fact]
@@ -63,10 +69,20 @@ public class GameControllerv2Tests
         Assert.Equal("AC", Slot(game, 1, 2));
         Assert.Equal("20", game.pl_text.text);
 
+        // The first ace still counts 11, so it drops when a later card passes 21.
+        Leave(game, 5);
+        game.PlayerHit();
+        Assert.Equal(15, game.player);
+
+        Leave(game, 3);
+        game.PlayerHit();
+        game.PlayerHit();
+        Assert.Equal((6, 21), (game.playerCardCount, game.player));
+
         game.PlayerStand();
         int dealt = game.hitCount;
         game.PlayerHit();
-        Assert.Equal((dealt, 20), (game.hitCount, game.player));
+        Assert.Equal((dealt, 21), (game.hitCount, game.player));
     }
 
     [Theory]
