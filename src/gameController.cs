@@ -52,9 +52,9 @@ public class gameController : MonoBehaviour
     private int HitCard()
     {
         int hit = 0;
-        int temp_val = 0;
+        int cardValue = 0;
 
-        while(temp_val == 0)
+        while(cardValue == 0)
         {
             // The integer overload excludes the upper bound, so this yields 1 to 12.
             hit = Random.Range(1, 13);
@@ -70,11 +70,11 @@ public class gameController : MonoBehaviour
 
             if(!duplicate)
             {
-                temp_val = hit;
+                cardValue = hit;
             }
         }
 
-        takenCards.Add(temp_val);
-        return temp_val;
+        takenCards.Add(cardValue);
+        return cardValue;
     }
 }

@@ -133,9 +133,9 @@ public class gameControllerv2 : MonoBehaviour
         }
 
         int hit = 0;
-        int temp_val = 0;
+        int cardValue = 0;
 
-        while(temp_val == 0)
+        while(cardValue == 0)
         {
             // Picks a rank from 1 to 13, so house needs 13 entries, indexed by rank minus one.
             hit = Random.Range(1, 14);
@@ -143,22 +143,22 @@ public class gameControllerv2 : MonoBehaviour
             // Each rank allows four copies. A rank already dealt four times is redrawn.
             if(house[hit-1].value < 4)
             {
-                temp_val = hit;
+                cardValue = hit;
                 house[hit-1].value++;
             }
         }
 
         // Ranks 10 to 13 each count as 10 points.
-        if(temp_val > 9)
+        if(cardValue > 9)
         {
-            temp_val = 10;
+            cardValue = 10;
         }
 
-        if(temp_val == 1)
+        if(cardValue == 1)
         { 
             // An ace counts 11 at first, or 1 while the hand holds an ace that still counts 11. The
             // flag allows one later drop of 10 if the total goes over 21.
-            temp_val = (isOpponent ? opponentAce : playerAce) ? 1 : 11;
+            cardValue = (isOpponent ? opponentAce : playerAce) ? 1 : 11;
             if(!isOpponent)
             {
                 playerAce = true;
@@ -170,7 +170,7 @@ public class gameControllerv2 : MonoBehaviour
 
         hitCount++;
 
-        Debug.Log("HIT- ID: "+hit+"  | VAL: "+temp_val+"  | OPPONENT: "+isOpponent.ToString());
+        Debug.Log("HIT- ID: "+hit+"  | VAL: "+cardValue+"  | OPPONENT: "+isOpponent.ToString());
         if(isOpponent)
         {
             try{
@@ -202,7 +202,7 @@ public class gameControllerv2 : MonoBehaviour
 
         
 
-        return temp_val;
+        return cardValue;
     }
 
     private void ResetDeck()
