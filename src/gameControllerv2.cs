@@ -187,7 +187,7 @@ public class gameControllerv2 : MonoBehaviour
             }
     
             opponentCardCount++;
-        }else if(!isOpponent){
+        }else{
             try{
                 cardHands[1].uiCard[playerCardCount].sprite = house[hit-1].uicard[house[hit-1].value-1];
             }catch{
